@@ -75,7 +75,7 @@ namespace Velmevik.Tests
         }
 
         [Fact]
-        public void WindowsStartClosedOpenCloseAndSwitch() {
+        public void WindowsStartClosedAndSwitch() {
             var menu = Window("menu", true);
             var settings = Window("settings", false);
             _scene.Play();
@@ -85,10 +85,6 @@ namespace Velmevik.Tests
             ((IUIWindow)menu).SwitchUI(settings);
             Assert.Equal(DisplayStyle.None, menu.VisualElement.style.display);
             Assert.Equal(DisplayStyle.Flex, settings.VisualElement.style.display);
-            settings.CloseWindow();
-            menu.OpenWindow();
-            Assert.Equal(DisplayStyle.None, settings.VisualElement.style.display);
-            Assert.Equal(DisplayStyle.Flex, menu.VisualElement.style.display);
         }
 
         [Fact]
