@@ -156,7 +156,7 @@ namespace Velmevik.Tests
             var number = Element(new IntegerField { name = "count" });
             var size = Element(new UnsignedIntegerField { name = "size" });
             var textField = Add<StringTextFieldController>("name", ("_useCustomLabel", true), ("_customLabel", "Имя"));
-            var intField = Add<IntTextFieldController>("count");
+            var intField = Add<IntTextFieldController>("count", ("_isReadOnly", true));
             var uintField = Add<UintTextFieldController>("size");
             _scene.Play();
             var counts = new List<int>();
@@ -165,6 +165,7 @@ namespace Velmevik.Tests
             EventCallback<ChangeEvent<string>> onText = evt => texts.Add(evt.newValue);
 
             Assert.Equal("Имя", text.label);
+            Assert.True(number.isReadOnly);
             number.value = 5;
             Assert.Equal(5, intField.Value);
             Assert.Equal([5], counts);

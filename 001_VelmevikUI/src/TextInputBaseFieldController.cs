@@ -42,6 +42,7 @@ namespace Velmevik.UI
         protected override void Awake() {
             base.Awake();
 
+            TextInputFieldView.isReadOnly = _isReadOnly;
             TextInputFieldView.RegisterValueChangedCallback(ChangeValue);
         }
 
